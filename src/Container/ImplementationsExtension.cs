@@ -32,7 +32,7 @@ namespace galtatix.Container
             // Relative routes such as "api/galleries" are resolved against this base address.
             services.AddSingleton<IHttpClient>(_ => new NetCoreHttpClientService(new HttpClient
             {
-                BaseAddress = new Uri("https://facematch.example:5000"),
+                BaseAddress = new Uri(Environment.GetEnvironmentVariable("FACEMATCH_URL") ?? "https://facematch.example:5000"),
             }));
 
             services.AddSingleton<ICredentialsRepository, SecureCredentialsRepository>();
