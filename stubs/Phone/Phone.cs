@@ -34,11 +34,11 @@ namespace Phone
 
             MessagingCenter.Unsubscribe<Page, AlertArguments>(Subscriber, Page.AlertSignalName);
             MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(Subscriber, Page.ActionSheetSignalName);
-            MessagingCenter.Subscribe<Page, AlertArguments>(Subscriber, Page.AlertSignalName, (_, alert) =>
-                Ask(new Question(alert.Title, alert.Message, new[] { alert.Accept, alert.Cancel },
+            MessagingCenter.Subscribe<Page, AlertArguments>(Subscriber, Page.AlertSignalName, (page, alert) =>
+                Ask(page, new Question(alert.Title, alert.Message, new[] { alert.Accept, alert.Cancel },
                     answer => alert.SetResult(answer == alert.Accept))));
-            MessagingCenter.Subscribe<Page, ActionSheetArguments>(Subscriber, Page.ActionSheetSignalName, (_, sheet) =>
-                Ask(new Question(sheet.Title, null, new[] { sheet.Destruction }.Concat(sheet.Buttons).Append(sheet.Cancel).ToArray(),
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(Subscriber, Page.ActionSheetSignalName, (page, sheet) =>
+                Ask(page, new Question(sheet.Title, null, new[] { sheet.Destruction }.Concat(sheet.Buttons).Append(sheet.Cancel).ToArray(),
                     sheet.SetResult)));
         }
 
@@ -71,8 +71,15 @@ namespace Phone
             }
         }
 
-        private static void Ask(Question question)
+        /// <summary>
+        /// Only the page on top is on the screen: what the pages under it ask is not shown.
+        /// </summary>
+        private static void Ask(Page page, Question question)
         {
+            if (page != CurrentPage)
+            {
+                return;
+            }
             Console.WriteLine($"[phone] {question}");
             Questions.Add(question);
         }
@@ -91,54 +98,43 @@ namespace Phone
         }
 
         /// <summary>
-        /// The texts that the element shows, one line each: the page's title, labels, entries and
-        /// buttons, and the items of a collection (or its empty view).
+        /// The texts that the element shows, one line each: the page's title, labels, entries,
+        /// buttons and icons.
         /// </summary>
         public static IEnumerable<string> Texts(Element element)
         {
-            switch (element)
+            return Elements(element).Select(e => e switch
             {
-                case Page page:
-                    yield return $"{page.GetType().Name}: {page.Title}";
-                    break;
-                case Label label:
-                    yield return $"  {label.Text}";
-                    break;
-                case Entry entry:
-                    string text = entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text;
-                    yield return $"  [{entry.Placeholder}] {text}";
-                    break;
-                case Button button:
-                    yield return $"  <{button.Text}>";
-                    break;
-                case ItemsView items:
-                    var views = Items(items).ToList();
-                    foreach (var line in (views.Count > 0 ? views : new List<View> { items.EmptyView as View })
-                                 .Where(view => view != null).SelectMany(Texts))
-                    {
-                        yield return line;
-                    }
-                    break;
-            }
-
-            foreach (var line in ((IElementController)element).LogicalChildren.SelectMany(Texts))
-            {
-                yield return line;
-            }
+                Page page => $"{page.GetType().Name}: {page.Title}",
+                Label label => $"  {label.Text}",
+                Entry entry => $"  [{entry.Placeholder}] " +
+                               (entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text),
+                Button button => $"  <{button.Text}>",
+                Image { IsVisible: true, Source: FontImageSource icon } => $"  ({icon.Glyph})",
+                _ => null
+            }).Where(text => text != null);
         }
 
         /// <summary>
-        /// Builds the view of each item of a collection from its item template, as a renderer does.
+        /// The element and all that it holds, in order; the views of a collection's items are built
+        /// from its item template as a renderer does, or its empty view is shown.
         /// </summary>
-        public static IEnumerable<View> Items(ItemsView items)
+        public static IEnumerable<Element> Elements(Element element)
         {
-            foreach (var item in items.ItemsSource?.Cast<object>() ?? Enumerable.Empty<object>())
+            IEnumerable<Element> children = ((IElementController)element).LogicalChildren;
+            if (element is ItemsView collection)
             {
-                var view = (View)items.ItemTemplate.CreateContent();
-                view.BindingContext = item;
-                view.Parent = items;
-                yield return view;
+                var items = (collection.ItemsSource?.Cast<object>() ?? Enumerable.Empty<object>()).Select(item =>
+                {
+                    var view = (View)collection.ItemTemplate.CreateContent();
+                    view.BindingContext = item;
+                    view.Parent = collection;
+                    return view;
+                }).ToList();
+                children = children.Concat(items.Count > 0 ? items : new[] { collection.EmptyView as View });
             }
+
+            return new[] { element }.Concat(children.Where(child => child != null).SelectMany(Elements));
         }
     }
 
