@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using FaceMatchServer;
+using System.Text.Json;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.AspNetCore.Builder;
 using Phone;
 using Xamarin.Forms;
@@ -64,29 +65,55 @@ namespace galtatix.Tests
         public static T Find<T>(Func<T, bool> which) where T : Element =>
             Platform.Elements(Page).OfType<T>().First(which);
 
+        public static TService Service<TService>() => Startup.ServiceProvider.GetService<TService>();
+
+        /// <summary>
+        /// Puts the photo on the device: the camera takes it and the library gives it.
+        /// </summary>
+        public static void PhotoOnDevice(byte[] photo)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "galtatix-photo");
+            File.WriteAllBytes(file, photo);
+            Environment.SetEnvironmentVariable("DEVICE_PHOTO", file);
+        }
+
+        /// <summary>
+        /// The photo of a subject in the service stand-in's data.
+        /// </summary>
+        public static byte[] SubjectPhoto(int gallery, int subject) =>
+            Convert.FromBase64String(JsonDocument.Parse(File.ReadAllText("data.json")).RootElement
+                .GetProperty("galleries")[gallery].GetProperty("subjects")[subject].GetProperty("image").GetString());
+
         public static void Type(string placeholder, string text) =>
-            Platform.MainThread.Run(() => Find<Entry>(e => e.Placeholder == placeholder).Text = text);
+            Do(() => Find<Entry>(e => e.Placeholder == placeholder).Text = text);
 
         public static void Press(string button) =>
-            Platform.MainThread.Run(() => ((IButtonController)Find<Button>(b => b.Text == button)).SendClicked());
+            Do(() => ((IButtonController)Find<Button>(b => b.Text == button)).SendClicked());
 
         /// <summary>
         /// Taps the item of the list that shows the text.
         /// </summary>
         public static void Tap(string text)
         {
-            var item = Find<View>(v => v.GestureRecognizers.Count > 0
-                                       && Platform.Texts(v).Any(t => t.Trim() == text));
-            Platform.MainThread.Run(() => ((TapGestureRecognizer)item.GestureRecognizers[0]).SendTapped(item));
+            var item = Find<View>(v => v.GestureRecognizers.Count > 0 && Platform.Texts(v).Any(t => t.Trim() == text));
+            Do(() => ((TapGestureRecognizer)item.GestureRecognizers[0]).SendTapped(item));
         }
 
-        public static void PullToRefresh() =>
-            Platform.MainThread.Run(() => Find<RefreshView>(_ => true).IsRefreshing = true);
+        public static void PullToRefresh() => Do(() => Find<RefreshView>(_ => true).IsRefreshing = true);
 
         public static void OpenTab(string title) =>
-            Platform.MainThread.Run(() => Shell.Current.CurrentItem.CurrentItem =
+            Do(() => Shell.Current.CurrentItem.CurrentItem =
                 Shell.Current.CurrentItem.Items.First(section => section.Title == title));
 
         public static void Answer(string choice) => Platform.Questions.Last().Answer(choice);
+
+        /// <summary>
+        /// An alert or action sheet on the screen takes every touch until it is answered.
+        /// </summary>
+        private static void Do(Action action)
+        {
+            Assert.Empty(Platform.Questions);
+            Platform.MainThread.Run(action);
+        }
     }
 }
