@@ -138,6 +138,9 @@ namespace galtatix.Tests
 
             Press("Match");
             Answer("Cancel");
+            Environment.SetEnvironmentVariable("DEVICE_PHOTO", null);
+            Press("Match");
+            Answer("Choose library");
             Assert.Empty(Alerts);
             Assert.IsType<MatchPage>(Page);
         }
