@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Threading;
 using galtatix.Galleries.Views;
 using galtatix.Match.Domain.Interfaces;
 using galtatix.Match.Views;
@@ -68,7 +69,7 @@ namespace galtatix.Tests
             Start(server: StartServer("--AccessTokenLifetime=00:00:02"));
             SignIn();
             var expired = Service<ITokenRepository>().Access();
-            System.Threading.Thread.Sleep(expired.Expiry.AddMilliseconds(100) - DateTime.UtcNow);
+            Thread.Sleep(expired.Expiry.AddMilliseconds(100) - DateTime.UtcNow);
 
             PullToRefresh();
 

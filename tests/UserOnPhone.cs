@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text.Json;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.AspNetCore.Builder;
 using Phone;
 using Xamarin.Forms;
 using Xunit;
@@ -28,7 +27,8 @@ namespace galtatix.Tests
 
         public static string StartServer(params string[] options)
         {
-            var app = FaceMatchServer.Server.Build(options.Append("--urls=http://127.0.0.1:0").Append("--Logging:LogLevel:Default=Warning").ToArray());
+            var app = FaceMatchServer.Server.Build(options
+                .Append("--urls=http://127.0.0.1:0").Append("--Logging:LogLevel:Default=Warning").ToArray());
             app.StartAsync().Wait();
             return app.Urls.First();
         }
