@@ -179,20 +179,6 @@ namespace Phone
 
         public override void Post(SendOrPostCallback d, object state) => _queue.Add(() => d(state));
 
-        public override void Send(SendOrPostCallback d, object state)
-        {
-            if (Current == this)
-            {
-                d(state);
-            }
-            else
-            {
-                using var done = new ManualResetEventSlim();
-                Post(_ => { d(state); done.Set(); }, null);
-                done.Wait();
-            }
-        }
-
         // Async void methods, such as the commands and the click handlers, count as operations.
         public override void OperationStarted() => Interlocked.Increment(ref _operations);
 
