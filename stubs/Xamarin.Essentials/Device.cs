@@ -2,8 +2,9 @@
 // phone's own build of Xamarin.Essentials does, with only the members that the app calls. The
 // package's assembly for .NET only throws NotImplementedInReferenceAssemblyException.
 // Settings: DEVICE_PHOTO names the file that the camera takes and the photo library gives (with
-// none, both answer null, as when the user cancels); DEVICE_STORAGE names the file that holds
-// what SecureStorage keeps (secure-storage.json beside the program by default).
+// none, both answer null, as when the user cancels); DEVICE_PERMISSION=denied makes both fail, as
+// when the user denies the permission; DEVICE_STORAGE names the file that holds what SecureStorage
+// keeps (secure-storage.json beside the program by default).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -54,6 +55,10 @@ namespace Xamarin.Essentials
 
         private static Task<FileResult> Photo()
         {
+            if (Environment.GetEnvironmentVariable("DEVICE_PERMISSION") == "denied")
+            {
+                return Task.FromException<FileResult>(new PermissionException());
+            }
             string photo = Environment.GetEnvironmentVariable("DEVICE_PHOTO");
             return Task.FromResult(string.IsNullOrEmpty(photo) ? null : new FileResult(photo));
         }
