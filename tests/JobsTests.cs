@@ -125,7 +125,7 @@ namespace galtatix.Tests
         }
 
         [Fact]
-        public void MatchShowsWhyAPhotoIsRefusedAndSendsNothingWhenCancelled()
+        public void MatchShowsWhyAPhotoIsRefusedOrNotAllowedAndSendsNothingWhenCancelled()
         {
             Start();
             SignIn();
@@ -136,6 +136,17 @@ namespace galtatix.Tests
             Answer("Choose library");
             Assert.Equal(new[] { "Your photo does not contain at least one face. Take another photo." }, Alerts);
             Answer("Accept");
+
+            Environment.SetEnvironmentVariable("DEVICE_PERMISSION", "denied");
+            Press("Match");
+            Answer("Take a photo");
+            Assert.Equal(new[] { "The app does not allow to use the camera of your phone.\nEnable it from the settings app and send it a new match." }, Alerts);
+            Answer("Accept");
+            Press("Match");
+            Answer("Choose library");
+            Assert.Equal(new[] { "The app does not allow use to access your photo library.\nEnable it from the settings app and send it a new match." }, Alerts);
+            Answer("Accept");
+            Environment.SetEnvironmentVariable("DEVICE_PERMISSION", null);
 
             Press("Match");
             Answer("Cancel");

@@ -40,6 +40,7 @@ namespace galtatix.Tests
         {
             Environment.SetEnvironmentVariable("FACEMATCH_URL", server ?? SharedServer.Value);
             Environment.SetEnvironmentVariable("DEVICE_PHOTO", null);
+            Environment.SetEnvironmentVariable("DEVICE_PERMISSION", null);
             Environment.SetEnvironmentVariable("DEVICE_STORAGE", Path.Combine(Path.GetTempPath(), "galtatix-storage.json"));
             if (firstStart)
             {

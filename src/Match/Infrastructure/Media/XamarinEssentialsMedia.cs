@@ -17,13 +17,12 @@ namespace galtatix.Match.Infrastructure.Media
             return await LoadPhotoAsync(await CapturePhotoOrFail());
         }
 
-        private static Task<FileResult> CapturePhotoOrFail()
+        private static async Task<FileResult> CapturePhotoOrFail()
         {
             try
             {
-                // These catches only see exceptions thrown synchronously by the call; anything
-                // raised when the returned task completes passes through unchanged.
-                return MediaPicker.CapturePhotoAsync();
+                // Awaited here, so these catches also see what the task raises when it completes.
+                return await MediaPicker.CapturePhotoAsync();
             }
             catch (FeatureNotSupportedException)
             {
@@ -63,11 +62,11 @@ namespace galtatix.Match.Infrastructure.Media
             return await LoadPhotoAsync(await PickPhotoOrFail());
         }
 
-        private static Task<FileResult> PickPhotoOrFail()
+        private static async Task<FileResult> PickPhotoOrFail()
         {
             try
             {
-                return MediaPicker.PickPhotoAsync();
+                return await MediaPicker.PickPhotoAsync();
             }
             catch (FeatureNotSupportedException)
             {
