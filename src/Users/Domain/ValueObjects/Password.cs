@@ -23,7 +23,7 @@ namespace galtatix.Users.Domain.ValueObjects
         private static void EnsureIsValidOrFail(string password)
         {
             string regex = "(?=.*\\d)(?=.*[a-z])(?=.*[A-Z]).{8,}";
-            if (!Regex.IsMatch(password, regex) || password.Length > 100)
+            if (password is null || !Regex.IsMatch(password, regex) || password.Length > 100)
             {
                 throw new InvalidArgumentException(AppResources.VO_PasswordIncorrectFormat);
             }
