@@ -16,17 +16,24 @@ namespace galtatix.Match.Views
             // Field and BindingContext share one instance, so OnAppearing reaches the view model
             // the XAML binds to.
             BindingContext = _viewModel = Startup.ServiceProvider.GetService<MatchResultViewModel>();
-            // Any "InfoAlert" string sent by a MessagingCenterNotifier shows here as an alert.
-            MessagingCenter.Subscribe<MessagingCenterNotifier, string>(this, "InfoAlert", (_, message) =>
-            {
-                DisplayAlert(AppResources._Information, message, AppResources._Accept);
-            });
         }
 
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            // While the page is shown, any "InfoAlert" string sent by a MessagingCenterNotifier
+            // shows here as an alert.
+            MessagingCenter.Subscribe<MessagingCenterNotifier, string>(this, "InfoAlert", (_, message) =>
+            {
+                DisplayAlert(AppResources._Information, message, AppResources._Accept);
+            });
             _viewModel.OnAppearing();
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            MessagingCenter.Unsubscribe<MessagingCenterNotifier, string>(this, "InfoAlert");
         }
     }
 }
