@@ -55,17 +55,17 @@ namespace galtatix.Shared.Infrastructure.Rest
                 throw new SessionExpiredException(AppResources.HTTP_SessionExpired);
             }
 
-            var http = await Client.Post(RefreshUri, refresh.Jwt);
+            var response = await Client.Post(RefreshUri, refresh.Jwt);
 
-            if (!http.IsSuccess())
+            if (!response.IsSuccess())
             {
                 throw new CannotRefreshTokenException(AppResources.HTTP_SessionExpired);
             }
                 
-            var (jwt, rj) = JsonCustomSerializer.Deserialize<RefreshTokenResponse>(http.Content);
+            var (jwt, refreshJwt) = JsonCustomSerializer.Deserialize<RefreshTokenResponse>(response.Content);
             // Both tokens are replaced together so the stored pair always comes from the same
             // refresh response.
-            _repository.Save(JwtDecoder.GetToken(jwt), JwtDecoder.GetToken(rj));
+            _repository.Save(JwtDecoder.GetToken(jwt), JwtDecoder.GetToken(refreshJwt));
                 
             // Returns the new access token directly to avoid a second repository read.
             return jwt;
