@@ -27,12 +27,12 @@ namespace galtatix.Galleries.Infrastructure.Rest
             var response = await Client.Get(GalleryUri, accessToken);
             // JsonCustomSerializer reads the body; Quantity then throws for a negative subject
             // count.
-            var deserialize = JsonCustomSerializer.Deserialize<GetAllGalleriesResponse>(response.Content);
+            var body = JsonCustomSerializer.Deserialize<GetAllGalleriesResponse>(response.Content);
             var resources = _tokenRepo.GetResources();
 
             // The result is lazy: the id is parsed, and the Quantity checked, only when a caller
             // enumerates it. A malformed id then throws at that point.
-            return deserialize.Galleries.Select(g => new Gallery(
+            return body.Galleries.Select(g => new Gallery(
                 Guid.Parse(g.Id),
                 g.Name, g.Description,
                 new Quantity(g.NumberOfSubjects),
