@@ -53,8 +53,7 @@ namespace galtatix.Match.Infrastructure.Media
 
             // The whole image is buffered in memory and returned as Base64 text, which is about
             // four characters per three bytes, so 3 KB becomes 4 KB.
-            var msByte = memoryStream.ToArray();
-            return Convert.ToBase64String(msByte);
+            return Convert.ToBase64String(memoryStream.ToArray());
         }
 
         public async Task<string> PickPhoto()

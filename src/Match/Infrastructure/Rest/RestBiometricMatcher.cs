@@ -39,7 +39,7 @@ public class RestBiometricMatcher : BaseRestService, IBiometricMatcher
         SearchCandidatesResponse searchResult = JsonCustomSerializer.Deserialize<SearchCandidatesResponse>(response.Content);
         // Select throws at once when the body has no candidates array. The mapping itself is
         // deferred, so each enumeration rebuilds the Candidate objects.
-        IEnumerable<Candidate> results = searchResult.Candidates
+        return searchResult.Candidates
             .Select(c => new Candidate(
                 NationalId: c.NationalId, 
                 FirstName: c.FirstName,
@@ -47,8 +47,6 @@ public class RestBiometricMatcher : BaseRestService, IBiometricMatcher
                 Profile: c.Profile,
                 MatchScore: c.MatchScore)
             );
-
-        return results;
     }
 
     public RestBiometricMatcher(IHttpClient client, ITokenRepository repository, IClock clock) : 
