@@ -15,7 +15,7 @@ namespace galtatix.Match.Infrastructure.Rest;
 
 public class RestBiometricMatcher : BaseRestService, IBiometricMatcher
 {
-    private const string CandidateUri = "api/galleries/{galleryId}/candidates/matches";
+    private const string CandidateUri = ApiRoutes.Gallery.Candidate.Match;
     
     /// <summary>
     /// The image string is posted unchanged in the request body.

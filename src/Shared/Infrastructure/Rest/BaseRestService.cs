@@ -16,7 +16,7 @@ namespace galtatix.Shared.Infrastructure.Rest
     /// </summary>
     public abstract class BaseRestService
     {
-        private const string RefreshUri = "api/auth/refresh-token";
+        private const string RefreshUri = ApiRoutes.Authorization.RefreshToken;
 
         protected readonly IHttpClient Client;
 

@@ -1,5 +1,6 @@
 using galtatix.Shared.Domain.Entities;
 using galtatix.Shared.Domain.Interfaces;
+using galtatix.Shared.Infrastructure.Rest;
 using galtatix.Shared.Utils;
 using galtatix.Users.Domain.Entities;
 using galtatix.Users.Domain.Interfaces;
@@ -11,8 +12,8 @@ namespace galtatix.Users.Infrastructure.Rest
 {
     public class RestAuthentication : IAuthentication
     {
-        private const string LoginUri = "api/auth/login";
-        private const string LogoutUri = "api/auth/sign-out";
+        private const string LoginUri = ApiRoutes.Authorization.Login;
+        private const string LogoutUri = ApiRoutes.Authorization.Logout;
 
         private readonly IHttpClient _client;
         private readonly ITokenRepository _repository;
